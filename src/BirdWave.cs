@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class BirdWave : MonoBehaviour
+{
+    private Animator birdWave;
+    private bool touchFlag = false;
+    // Start is called before the first frame update
+    void Start()
+    {
+        birdWave = GetComponent<Animator>();
+        Destroy(this.gameObject, 3f);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(GameObject.Find("Player").GetComponent<PlayerHealth>().DefenceFlag() && touchFlag)
+        {
+            touchMirror();
+        }
+    }
+
+    private void OnTriggerEnter2D(Collider2D other) 
+    {
+        if(other.gameObject.tag == "Player")
+        {
+            touchFlag = true;
+            Debug.Log("光波击中玩家");
+            birdWave.SetTrigger("Touch");
+            Destroy(this.gameObject,0.3f);
+        }
+    }
+    
+    private void touchMirror()
+    {
+        Vector3 localScale = transform.localScale;
+        localScale.x *= 0.9f;
+        localScale.y *= 0.9f;
+        transform.localScale = localScale;
+    }
+}

@@ -1,0 +1,134 @@
+using UnityEngine;
+
+//火焰的范围攻击子弹，附着在FireAOEControl上
+public class FireAOE : MonoBehaviour
+{
+
+    public Rigidbody2D fireAOEBall;
+
+    //火球位置
+    private Transform fireTransform;
+    //动画阶段检测
+    private int FireAOEStage = 0;
+    private float fireAOEAnimStopTime;//0是闲置，1是开始产生动画，2是循环动画，3是消失
+    //生成子弹数组
+    Rigidbody2D[] transPrefab;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        fireTransform = transform;
+        
+    }
+
+    void FixedUpdate()
+    {
+        if (FireAOEStage == 0)
+        {
+            ;
+        }
+        else if (FireAOEStage == 1)
+        {
+            fireAOE();
+            FireAOEStage = 2;
+        }
+        else if (FireAOEStage == 2)
+        {
+            fireAOEAnimStopTime += 1 * Time.deltaTime;
+            if (fireAOEAnimStopTime > 2)
+            {
+                FireAOEStage = 3;
+                fireAOEAnimStopTime = 0;
+            }
+        }
+        else if (FireAOEStage == 3)
+        {
+            //执行停止函数
+            Rigidbody2D prefab1 = transPrefab[0];
+            Rigidbody2D prefab2 = transPrefab[1];
+            Rigidbody2D prefab3 = transPrefab[2];
+            Rigidbody2D prefab4 = transPrefab[3];
+
+            fireAOEStop(prefab1, prefab2, prefab3, prefab4);
+            FireAOEStage = 0;
+        }
+    }
+    private void fireAOE()
+    {
+        transPrefab = dataTransform();
+
+        Rigidbody2D b = transPrefab[0];
+        Rigidbody2D c = transPrefab[1];
+        Rigidbody2D d = transPrefab[2];
+        Rigidbody2D a = transPrefab[3];
+
+        //动画和选择子弹的方向同时进行
+        if (GameObject.Find("Player").GetComponent<PlayerMovement>().getPlayerFaceTo())
+        {
+            b.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 129);
+            //生成4个子弹，产生球形范围
+
+            c.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 120);
+            c.GetComponent<Rigidbody2D>().AddForce(Vector2.left * 40);
+            //40
+            d.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 131);
+            d.GetComponent<Rigidbody2D>().AddForce(Vector2.left * 80);
+            //80
+
+            a.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 123);
+            a.GetComponent<Rigidbody2D>().AddForce(Vector2.left * 120);
+        }
+        else
+        {
+            b.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 129);
+            //生成4个子弹，产生球形范围
+
+            c.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 120);
+            c.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 40);
+            //40
+            d.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 131);
+            d.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 80);
+            //80
+
+            a.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 123);
+            a.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 120);
+        }
+
+    }
+
+
+
+
+    private void fireAOEStop(Rigidbody2D aPrefab, Rigidbody2D bPrefab, Rigidbody2D cPrefab, Rigidbody2D dPrefab)
+    {
+        aPrefab.velocity = new Vector2(0, 0);
+        bPrefab.velocity = new Vector2(0, 0);
+        cPrefab.velocity = new Vector2(0, 0);
+        dPrefab.velocity = new Vector2(0, 0);
+        
+    }
+
+    private Rigidbody2D[] dataTransform()
+    {
+        Rigidbody2D clone1;
+        clone1 = Instantiate(fireAOEBall, fireTransform.position, fireTransform.rotation);
+
+        Rigidbody2D clone2;
+        clone2 = Instantiate(fireAOEBall, fireTransform.position, fireTransform.rotation);
+
+        Rigidbody2D clone3;
+        clone3 = Instantiate(fireAOEBall, fireTransform.position, fireTransform.rotation);
+
+        Rigidbody2D clone4;
+        clone4 = Instantiate(fireAOEBall, fireTransform.position, fireTransform.rotation);
+
+        Rigidbody2D[] fireAOET = { clone1, clone2, clone3, clone4 };
+
+        return fireAOET;
+    }
+    //hp=0改变动画状态
+    public void setFireAOEStage()
+    {
+        FireAOEStage = 1;
+    }
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class initialCristalAche : MonoBehaviour
+{
+    public GameObject gameSet;
+
+    private PlayerInformation playerInformation;
+
+    public int achieveFlag = 1;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        this.gameObject.SetActive(false);
+        playerInformation = GameObject.Find("GameSet").GetComponent<GameDataManager>().GetPlayerInformation();
+        int a = playerInformation.A_cristalNumber;
+        int b= playerInformation.B_cristalNumber;
+        int c = playerInformation.C_cristalNumber;
+        int sp = a + b + c;
+        cristalAchievements(sp);
+    }
+    void cristalAchievements(int sp)
+    {
+        print(sp);
+        //1 - 4 第7个勋章出现
+        if (sp >= 1 && sp < 5)
+        {
+            if (achieveFlag == 1)
+            {
+                this.gameObject.SetActive(true);
+            }
+
+        }
+        //5 - 7 第7,8 个勋章出现
+        else if (sp >= 5 && sp < 8)
+        {
+            if (achieveFlag <= 2)
+            {
+                this.gameObject.SetActive(true);
+            }
+        }
+        //8+ 第7,8,9个勋章出现
+        else if (sp >= 8)
+        {
+            if (achieveFlag <= 3)
+            {
+                this.gameObject.SetActive(true);
+            }
+        }
+    }
+   
+
+        // Update is called once per frame
+        void Update()
+    {
+        
+    }
+}
