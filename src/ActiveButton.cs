@@ -74,6 +74,7 @@ public class ActiveButton : MonoBehaviour
     public void NextChapter(int chapter)
     {
         SceneManager.LoadScene("Map");
+        dialogueBox = GameObject.Find("DialogueBox").GetComponent<DialogueBox>();
         chapter = dialogueBox.StoryPlace();
         dialogueBox.ActiveStory(chapter + 1);
     }

@@ -138,7 +138,7 @@ public class GameDataManager : MonoBehaviour
 
         int c1 = playerInformation.chapter1;
         if (c1 == 0)
-            if (GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 1 && GameObject.Find("GameSet").GetComponent<GameSet>().getisWin())
+            if (GameObject.Find("GameSet").GetComponent<GameSet>().getisWin() && GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 1)
             {
                 c1 = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter();
                 Debug.Log("c1 ="+c1);
@@ -146,31 +146,31 @@ public class GameDataManager : MonoBehaviour
            
         int c2 = playerInformation.chapter2;
         if (c2 == 0)
-            if (GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 2 && GameObject.Find("GameSet").GetComponent<GameSet>().getisWin())
+            if (GameObject.Find("GameSet").GetComponent<GameSet>().getisWin() && GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 2)
                 c2 = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter();
         int c3 = playerInformation.chapter3;
         if (c3 == 0)
-            if (GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 3 && GameObject.Find("GameSet").GetComponent<GameSet>().getisWin())
+            if (GameObject.Find("GameSet").GetComponent<GameSet>().getisWin() && GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 3)
                 c3 = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter();
         int c4 = playerInformation.chapter4;
         if (c4 == 0)
-            if (GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 4 && GameObject.Find("GameSet").GetComponent<GameSet>().getisWin())
+            if (GameObject.Find("GameSet").GetComponent<GameSet>().getisWin() && GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 4)
                 c4 = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter();
         int c5 = playerInformation.chapter5;
         if (c5 == 0)
-            if (GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 5 && GameObject.Find("GameSet").GetComponent<GameSet>().getisWin())
+            if (GameObject.Find("GameSet").GetComponent<GameSet>().getisWin() && GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 5)
                 c5 = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter();
         int c6 = playerInformation.chapter6;
         if (c6 == 0)
-            if (GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 6 && GameObject.Find("GameSet").GetComponent<GameSet>().getisWin())
+            if (GameObject.Find("GameSet").GetComponent<GameSet>().getisWin() && GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 6)
                 c6 = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter();
         int c7 = playerInformation.chapter7;
         if (c7 == 0)
-            if (GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 7 && GameObject.Find("GameSet").GetComponent<GameSet>().getisWin())
+            if (GameObject.Find("GameSet").GetComponent<GameSet>().getisWin() && GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 7)
                 c7 = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter();
         int c8 = playerInformation.chapter8;
         if (c8 == 0)
-            if (GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 8 && GameObject.Find("GameSet").GetComponent<GameSet>().getisWin())
+            if (GameObject.Find("GameSet").GetComponent<GameSet>().getisWin() && GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter() == 8)
                 c8 = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter();
     
         int sp = playerInformation.specialPoints;
