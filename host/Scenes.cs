@@ -282,7 +282,7 @@ public static class Scenes
         var player = Obj("Player");
         player.tag = "Player";
         player.AddComponent<Rigidbody2D>();
-        Box(player);
+        Box(player, 1.2f, 2);
         player.AddComponent<Animator>();
         player.AddComponent<PlayerMovement>();
         var attack = player.AddComponent<PlayerAttack>();
@@ -315,9 +315,9 @@ public static class Scenes
         foreach (var control in new[] { "Joystick", "AttackButton", "SkillButton", "WeaponButton", "DefenceButton", "CureButton" })
             Add<Button>(control, rig.gameObject, false);
 
-        var moveBox = Obj("EnemyMoveBox");
+        var moveBox = Obj("EnemyMoveBox", null, true, -6);
         moveBox.tag = "EnemyMoveBox";
-        Box(moveBox, 100, 10);
+        Box(moveBox, 1, 10);
 
         var bird = Wave<BirdWave>("birdWave", "BirdWave");
         var blue = Wave<BlueWave>("blueWave", "BlueWave");

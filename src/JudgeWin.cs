@@ -59,6 +59,7 @@ public class JudgeWin : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
             StartCoroutine(WinPanel());
+            gainCristal();
             GameObject.Find("GameSet").GetComponent<GameDataManager>().autoSave();
             
         }

@@ -22,10 +22,10 @@ public class initialGainPanel : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        gainHowMuchA = GameObject.Find("WinCircle(Clone)").GetComponent<JudgeWin>().getCristalNumberA();
-        gainHowMuchB = GameObject.Find("WinCircle(Clone)").GetComponent<JudgeWin>().getCristalNumberB();
-        gainHowMuchC = GameObject.Find("WinCircle(Clone)").GetComponent<JudgeWin>().getCristalNumberC();
-        chapter = GameObject.Find("WinCircle(Clone)").GetComponent<JudgeWin>().getChapter();
+        gainHowMuchA = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getCristalNumberA();
+        gainHowMuchB = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getCristalNumberB();
+        gainHowMuchC = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getCristalNumberC();
+        chapter = GameObject.Find("WinPlace").GetComponent<JudgeWin>().getChapter();
         Debug.Log(gainHowMuchA+"Debug.Log(cristalNumberA);");
         Debug.Log(gainHowMuchB + "Debug.Log(cristalNumberB);"); 
         Debug.Log(gainHowMuchC + "Debug.Log(cristalNumberC);");
