@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 // Starts the host afresh in scene 0 with its own data folder, and drives it by the host's commands.
@@ -11,6 +12,10 @@ public abstract class HostTest
     {
         Application.dataPath = Directory.CreateTempSubdirectory().FullName;
         save = Path.Combine(Application.dataPath, "saveItem.Xml");
+        // A new start of the game: the scripts' static fields (spawn flags, GameManager.instance) as at launch.
+        foreach (var type in typeof(GameManager).Assembly.GetTypes())
+            foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, null);
         Program.Start();
     }
 
