@@ -55,7 +55,8 @@ public class GameDataManager : MonoBehaviour
     public void autoSave()
     {
         //------保存之前读取之前数据，数据来自之前的读取--
-        load();
+        if (playerInformation == null)
+            load();
         //-----------删除之前数据---
         delete();
         //----------获取新的参数，并且更新到了新的参数里面，在新创立一个数据保存---
