@@ -47,7 +47,7 @@ public static class Program
                 default: Console.WriteLine("unknown command: " + words[0]); break;
             }
         }
-        catch (Exception e) when (!(e is TargetInvocationException))
+        catch (Exception e)
         {
             Console.WriteLine("cannot do that: " + e.Message);
         }

@@ -10,7 +10,7 @@ using UnityStandardAssets.CrossPlatformInput;
 
 public static class Scenes
 {
-    public static readonly string[] Speakers = { "Jade", "妈妈", "Quinn", "黑鸟", "Caroline", "黑影", "爸爸", "守卫", "Erick", "讲故事的老爷爷" };
+    static readonly string[] Speakers = { "Jade", "妈妈", "Quinn", "黑鸟", "Caroline", "黑影", "爸爸", "守卫", "Erick", "讲故事的老爷爷" };
 
     public static void Register()
     {

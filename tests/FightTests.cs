@@ -191,7 +191,7 @@ public class FightTests : HostTest
         Get<Slider>("HUD/HP").value = 80;
         Spawn(Wave(0), 0.3f);
         Run("frames 2");
-        Assert.Equal(("fight6", true), (Music, Get<Animator>("Player").GetBool("isDead")));
+        Assert.Equal(("fight6", (object)true), (Music, Get<Animator>("Player").values["isDead"]));
         Assert.False(Find("GameSet/LosePanel").activeSelf);
         Run("frames 50");
         Assert.True(Find("GameSet/LosePanel").activeSelf);

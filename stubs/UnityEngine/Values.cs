@@ -72,7 +72,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => values[name] = value;
         public void SetFloat(string name, float value) => values[name] = value;
         public void SetTrigger(string name) => values[name] = "trigger";
-        public bool GetBool(string name) => values.TryGetValue(name, out var v) && v is bool b && b;
     }
 
     public class AudioSource : Behaviour
