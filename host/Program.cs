@@ -55,13 +55,7 @@ public static class Program
 
     // An object of the scene, active or not, by name or by a path from a root object.
     public static GameObject Find(string path)
-    {
-        var parts = path.Split('/');
-        var found = Engine.scene.Where(g => g.name == parts[0] && (parts.Length == 1 || g.transform.parent is null));
-        foreach (var part in parts.Skip(1))
-            found = found.SelectMany(g => g.transform.children.Select(t => t.gameObject)).Where(g => g.name == part);
-        return found.FirstOrDefault() ?? throw new ArgumentException("no object " + path);
-    }
+        => GameObject.Find(Engine.scene, path) ?? throw new ArgumentException("no object " + path);
 
     // What a button, toggle, slider or animation event bound in the editor does.
     static void Click(string[] words)

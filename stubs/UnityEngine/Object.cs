@@ -84,14 +84,16 @@ namespace UnityEngine
         }
 
         // Sees only objects active in the scene; "a/b/c" walks from a root object through its children.
-        public static GameObject Find(string name)
+        public static GameObject Find(string name) => Find(Engine.Live(), name);
+
+        // The first of the objects with that name, or at that path from a root object through its children.
+        internal static GameObject Find(ICollection<GameObject> objects, string path)
         {
-            var parts = name.Split('/');
-            if (parts.Length == 1) return Engine.Live().FirstOrDefault(g => g.name == name);
-            var found = Engine.Live().Where(g => g.transform.parent is null && g.name == parts[0]);
+            var parts = path.Split('/');
+            var found = objects.Where(g => g.name == parts[0] && (parts.Length == 1 || g.transform.parent is null));
             foreach (var part in parts.Skip(1))
                 found = found.SelectMany(g => g.transform.children.Select(t => t.gameObject))
-                             .Where(g => g.activeSelf && g.name == part);
+                             .Where(g => objects.Contains(g) && g.name == part);
             return found.FirstOrDefault();
         }
 

@@ -22,7 +22,7 @@ namespace UnityEngine
     {
         public Vector2 size = Vector2.one;
 
-        internal bool Live => enabled && !destroyed && !gameObject.destroyed && !gameObject.prefab && gameObject.activeInHierarchy;
+        internal bool Live => enabled && !destroyed && !gameObject.destroyed && gameObject.activeInHierarchy;
         internal Vector2 Min => (Vector2)transform.position - size / 2;
         internal Vector2 Max => (Vector2)transform.position + size / 2;
         internal bool HasBody => GetBody(gameObject);
