@@ -89,6 +89,7 @@ public static class Program
                 Button b => $"Button interactable={b.interactable}",
                 Animator a => "Animator " + string.Join(", ", a.values.Select(v => v.Key + "=" + v.Value)),
                 AudioSource a => $"AudioSource clip={a.clip?.name} loop={a.loop} playing={a.isPlaying}",
+                AudioTools a when a.audioMixer != null && a.audioMixer.GetFloat("BKVolume", out var volume) => $"AudioMixer BKVolume={volume}",
                 Collider2D c2 => $"Collider2D enabled={c2.enabled} size={c2.size}",
                 _ => null,
             };

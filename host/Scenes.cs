@@ -157,6 +157,7 @@ public static class Scenes
     static void Person()
     {
         GameSet();
+        Add<ActiveButton>("ActiveButton");
         Add<DataInterface>("DataInterface");
         var tools = Add<PersonTools>("PersonTools");
         tools.Panels = new[] { Obj("个人信息"), Obj("我的武器", null, false), Obj("成就", null, false), Obj("人物介绍", null, false) };
@@ -276,6 +277,7 @@ public static class Scenes
         Box(winPlace, 2, 2);
         winPlace.AddComponent<JudgeWin>().whichChapter = chapter;
         GameSet(winPlace);
+        Add<ActiveButton>("ActiveButton");
         Add<GameTools>("Gametools");
 
         var hud = Obj("HUD");

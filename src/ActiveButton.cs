@@ -76,7 +76,7 @@ public class ActiveButton : MonoBehaviour
         SceneManager.LoadScene("Map");
         dialogueBox = GameObject.Find("DialogueBox").GetComponent<DialogueBox>();
         chapter = dialogueBox.StoryPlace();
-        dialogueBox.ActiveStory(chapter + 1);
+        DialogueBox.nextStory = chapter + 1;
     }
 
     //返回地图

@@ -10,6 +10,8 @@ public class DialogueBox : StoryTools
     int currentID;
     int fightid;
     private int storyID = 1;
+    //重新载入地图后要打开的剧情
+    public static int nextStory;
 
 
     public void ActiveStory(int inputID)
@@ -48,6 +50,11 @@ public class DialogueBox : StoryTools
         GetContainer = DialogueContainer.Load(storyfile);
         NameA.text = string.Empty;
         DialogueText.text = string.Empty;
+        if (nextStory > 0)
+        {
+            ActiveStory(nextStory);
+            nextStory = 0;
+        }
     }
 
     // Update is called once per frame

@@ -158,6 +158,8 @@ public class FightTests : HostTest
         Assert.All(balls, b => Assert.True(b.velocity.y < 0));
         Run("frames 110");
         Assert.All(balls, b => Assert.Equal(0f, b.velocity.y));
+        Run("frames 400");
+        Assert.Equal(0f, Get<Image>("HUD/SkillIcon").fillAmount);
     }
 
     // J11: waves hurt 80 and 120 with the hurt sound; the mirror stops them for 3 s for 40 MP; curing

@@ -75,12 +75,10 @@ public class MenuTests : HostTest
         Run("click GameSet AudioTools.ToggleController 2", "click GameSet AudioTools.ToggleController 1");
         Assert.Equal(new[] { false, true, true, false }, Enumerable.Range(1, 4).Select(i => Get<Toggle>("GameSet/Toggle" + i).isOn));
 
-        Run("click GameSet AudioTools.VolumeChange -20");
-        Get<AudioTools>("GameSet").audioMixer.GetFloat("BKVolume", out var volume);
-        Assert.Equal(-20f, volume);
+        Assert.Contains("AudioMixer BKVolume=-20", Log(() => Run("click GameSet AudioTools.VolumeChange -20", "show GameSet")));
     }
 
-    // J17: the menu's panels open and close; ExitGame quits only while Escape went down; ActivePerson opens the Person screen.
+    // J17: the menu's panels open and close; ExitGame quits only while Escape went down; ActivePerson opens the Person screen and ReturnMap leaves it.
     [Fact]
     public void MenuPanelsExitAndPerson()
     {
@@ -92,6 +90,8 @@ public class MenuTests : HostTest
         Save(_ => { });
         Run("click ActiveButton ActiveButton.ActivePerson", "frames 1");
         Assert.Equal("Person", Engine.SceneName);
+        Run("click ActiveButton ActiveButton.ReturnMap", "frames 1");
+        Assert.Equal("Map", Engine.SceneName);
 
         Run("load Start", "click ActiveButton ActiveButton.ExitGame");
         Assert.False(Application.quitting);

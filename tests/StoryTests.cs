@@ -74,25 +74,23 @@ public class StoryTests : HostTest
     }
 
     // J6: the chapter's fight opens by build index, a fight can be replayed, the Map comes back, and
-    // NextChapter reaches the scene's DialogueBox and opens the Map.
+    // NextChapter reaches the scene's DialogueBox and opens the next story on the reloaded Map.
     [Fact]
     public void ChapterNavigation()
     {
         Story(0);
         Run("click DialogueBox DialogueBox.ActiveFight 4", "frames 1");
         Assert.Equal("Fight1", Engine.SceneName);
-        Run("click GameSet GameSet.GameOver 2", "load Map", "click ActiveButton ActiveButton.ReActiveFight 5", "frames 1");
+        Run("click GameSet GameSet.GameOver 2", "click ActiveButton ActiveButton.ReActiveFight 5", "frames 1");
         Assert.Equal("Fight2", Engine.SceneName);
-        Run("load Map", "click ActiveButton ActiveButton.ReturnMap", "frames 1");
+        Run("click ActiveButton ActiveButton.ReturnMap", "frames 1");
         Assert.Equal("Map", Engine.SceneName);
 
         Story(2);
-        var log = Log(() => Run("click ActiveButton ActiveButton.NextChapter 0"));
-        Assert.Contains("进入第4章", log);
-        Assert.True(Open("Story4"));
-        Run("frames 1");
+        Run("click ActiveButton ActiveButton.NextChapter 0", "frames 1");
         Assert.Equal("Map", Engine.SceneName);
-        Assert.False(Open("Story4"));
+        Assert.Contains("进入第4章", Log(() => Run("frames 1")));
+        Assert.True(Open("Story4") && Open("ChapterName") && Open("DialoguePanel"));
     }
 
     // The panel chosen at a story's end: options for 1-3 and 8-9, the ending for 10, choices for 4-7 and 11-14.

@@ -101,8 +101,9 @@ namespace UnityEngine.UI
 
     public class Image : Behaviour
     {
+        float fill = 1f;
         public Sprite sprite;
-        public float fillAmount = 1f;
+        public float fillAmount { get => fill; set => fill = Math.Clamp(value, 0f, 1f); }
     }
 
     public class Slider : Behaviour
