@@ -24,7 +24,7 @@ public class DataInterface : MonoBehaviour
             Debug.Log("碎片不足！！！");
     }
 
-    public void updateTime(int weaponType, int crstalHave, int cristalNeeded)
+    public void updateTime(ref int weaponType, ref int crstalHave, int cristalNeeded)
     {
         if (crstalHave - cristalNeeded >= 0)
         {

@@ -113,6 +113,11 @@ public class EnemyHealth : MonoBehaviour
                 TriggerTime = 0f;
             
         }
+
+        if(HP <= 0)
+        {
+            Destroy(this.gameObject,0.1f);
+        }
     }
 
     private void OnTriggerExit2D(Collider2D other) 

@@ -81,9 +81,9 @@ public class EnemyPlace : MonoBehaviour
             enemy1 = Instantiate(enemy[2],enemyPlace[3].transform.position,transform.rotation);
             enemy[2].GetComponent<Rigidbody2D>().AddForce(Vector2.right * 40);
 
-            nextQueue--;
+            GameObject.Find("confirmPlayerPositon1").GetComponent<EnemyPlace>().nextQueue--;
              
-            if(nextQueue <= 0)
+            if(GameObject.Find("confirmPlayerPositon1").GetComponent<EnemyPlace>().nextQueue <= 0)
             {
                 Destroy(GameObject.Find("confirmPlayerPositon1"),0.01f);
             }
@@ -102,8 +102,8 @@ public class EnemyPlace : MonoBehaviour
             enemy1 = Instantiate(enemy[0],enemyPlace[7].transform.position,transform.rotation);
             enemy[0].GetComponent<Rigidbody2D>().AddForce(Vector2.right * 40);
 
-            nextQueue--;
-            if(nextQueue <= 0)
+            GameObject.Find("confirmPlayerPositon2").GetComponent<EnemyPlace>().nextQueue--;
+            if(GameObject.Find("confirmPlayerPositon2").GetComponent<EnemyPlace>().nextQueue <= 0)
             {
                 Destroy(GameObject.Find("confirmPlayerPositon2"),0.01f);
             }
@@ -122,8 +122,8 @@ public class EnemyPlace : MonoBehaviour
             enemy1 = Instantiate(enemy[0],enemyPlace[11].transform.position,transform.rotation);
             enemy[0].GetComponent<Rigidbody2D>().AddForce(Vector2.right * 40);
 
-            nextQueue--;
-            if(nextQueue <= 0)
+            GameObject.Find("confirmPlayerPositon3").GetComponent<EnemyPlace>().nextQueue--;
+            if(GameObject.Find("confirmPlayerPositon3").GetComponent<EnemyPlace>().nextQueue <= 0)
             {
                 Destroy(GameObject.Find("confirmPlayerPositon3"),0.01f);
             }
@@ -139,8 +139,8 @@ public class EnemyPlace : MonoBehaviour
             enemy1 = Instantiate(enemy[0],enemyPlace[14].transform.position,transform.rotation);
             enemy[0].GetComponent<Rigidbody2D>().AddForce(Vector2.right * 40);
 
-            nextQueue--;
-            if(nextQueue <= 0)
+            GameObject.Find("confirmPlayerPositon4").GetComponent<EnemyPlace>().nextQueue--;
+            if(GameObject.Find("confirmPlayerPositon4").GetComponent<EnemyPlace>().nextQueue <= 0)
             {
                 GameObject.Find("GameSet").GetComponent<GameSet>().EnterWin(0);
                 Destroy(GameObject.Find("confirmPlayerPositon4"),0.01f);

@@ -122,9 +122,9 @@ public class GameDataManager : MonoBehaviour
 
 
 
-        int H = 1;
-        int a = 1;
-        int c = 1;
+        int H = playerInformation.HPLevel;
+        int a = playerInformation.atkLevel;
+        int c = playerInformation.cureLevel;
 
 
 

@@ -81,9 +81,9 @@ public class GenerateEnemy : MonoBehaviour
             clone2 = Instantiate(enemy[0], enemyPlace[1].transform.position, transform.rotation);
             enemy[0].GetComponent<Rigidbody2D>().AddForce(Vector2.right * -40);
 
-            nextQueue -= 1;
+            GameObject.Find("confirmPlayerPositon1").GetComponent<GenerateEnemy>().nextQueue -= 1;
             //第一波结束消除触发器
-            if (nextQueue <= 0)
+            if (GameObject.Find("confirmPlayerPositon1").GetComponent<GenerateEnemy>().nextQueue <= 0)
             {
                 Destroy(GameObject.Find("confirmPlayerPositon1"), 0.01f);
                 
@@ -107,9 +107,9 @@ public class GenerateEnemy : MonoBehaviour
             clone3 = Instantiate(enemy[0], enemyPlace[4].transform.position, transform.rotation);
             enemy[0].GetComponent<Rigidbody2D>().AddForce(Vector2.right * -40);
 
-            nextQueue -= 1;
+            GameObject.Find("confirmPlayerPositon2").GetComponent<GenerateEnemy>().nextQueue -= 1;
             //第二波结束消除触发器
-            if (nextQueue <= 0)
+            if (GameObject.Find("confirmPlayerPositon2").GetComponent<GenerateEnemy>().nextQueue <= 0)
             {
                 Destroy(GameObject.Find("confirmPlayerPositon2"), 0.01f);
             }
@@ -132,9 +132,9 @@ public class GenerateEnemy : MonoBehaviour
             enemy[1].GetComponent<Rigidbody2D>().AddForce(Vector2.right * -40);
 
 
-            nextQueue -= 1;
+            GameObject.Find("confirmPlayerPositon3").GetComponent<GenerateEnemy>().nextQueue -= 1;
             //第三波结束消除触发器
-            if (nextQueue <= 0)
+            if (GameObject.Find("confirmPlayerPositon3").GetComponent<GenerateEnemy>().nextQueue <= 0)
             {
                 Destroy(GameObject.Find("confirmPlayerPositon3"), 0.01f);
             }
@@ -157,9 +157,9 @@ public class GenerateEnemy : MonoBehaviour
             enemy[2].GetComponent<Rigidbody2D>().AddForce(Vector2.right * -40);
             //这一波之后检查boss属性，boss属性是手动的
 
-            nextQueue -= 1;
+            GameObject.Find("confirmPlayerPositon4").GetComponent<GenerateEnemy>().nextQueue -= 1;
             //第四波结束消除触发器
-            if (nextQueue <= 0)
+            if (GameObject.Find("confirmPlayerPositon4").GetComponent<GenerateEnemy>().nextQueue <= 0)
             {
                 Destroy(GameObject.Find("confirmPlayerPositon4"), 0.01f);
                 GameObject.Find("GameSet").GetComponent<GameSet>().EnterWin(0);

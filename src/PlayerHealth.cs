@@ -29,6 +29,7 @@ public class PlayerHealth : MonoBehaviour
     private bool isHurt = false;                        //正在受伤
     private bool hurt_trigger = false;                  //准备受伤
     private float hurtAnimClock = 0.0f;
+    private bool isDead = false;                        //已经死亡
     
     private float fireCure=0.0015f;
     private float fireCurDevelop=1f;
@@ -96,13 +97,13 @@ public class PlayerHealth : MonoBehaviour
                     {
                         Defence();
                         isCountDefence = true;
+                        defenceCoolDown = 0.0f;
                     }
                     else
                     {
                         isDefence = false;
                         isCountDefence = false;
                     }
-                    defenceCoolDown = 0.0f;
                 }
                 defenceTrigger = false;  
             }
@@ -140,13 +141,13 @@ public class PlayerHealth : MonoBehaviour
                     {
                         Healing();
                         isCountCure = true;
+                        healCoolDown = 0.0f;
                     }
                     else
                     {
                         isCure = false;
                         isCountCure = false;
                     }
-                    healCoolDown = 0.0f;
                 }
                 cure_trigger = false;
             }
@@ -212,7 +213,7 @@ public class PlayerHealth : MonoBehaviour
 
     private void CureCool()
     {
-        GameObject.Find("Player").GetComponent<PlayerAttack>().skillicon[2].fillAmount = 1.0f - healCoolDown/5;
+        GameObject.Find("Player").GetComponent<PlayerAttack>().skillicon[2].fillAmount = 1.0f - healCoolDown/4;
     }
 
     public void chooesWeaponOfCureData(){
@@ -245,8 +246,9 @@ public class PlayerHealth : MonoBehaviour
 
     void Dead()
     {
-        if (HPSlider.value <= 0)
+        if (HPSlider.value <= 0 && !isDead)
         {
+            isDead = true;
             animator.SetBool("isDead",true);
             StartCoroutine(LosePanel());
             GameObject.Find("GameSet").GetComponent<AudioTools>().ChangeFight(6);

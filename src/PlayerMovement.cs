@@ -63,9 +63,9 @@ public class PlayerMovement : MonoBehaviour {
             {
                 //两个方向的绝对值相加大于0 时执行
                 isWalking = Mathf.Abs(horizontal) + Mathf.Abs(vertical) > 0;
-                //走路动画状态
-                animator.SetBool("isWalking", isWalking);
             }
+            //走路动画状态
+            animator.SetBool("isWalking", isWalking);
 
 
         }

@@ -19,14 +19,13 @@ public class SceneLoader : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(LoadScene());
         //跳转场景
-        SceneManager.LoadSceneAsync("Map");
+        StartCoroutine(LoadScene());
     }
 
     IEnumerator LoadScene()
     {
-        asyncOperation = SceneManager.LoadSceneAsync("LoadingScene");
+        asyncOperation = SceneManager.LoadSceneAsync("Map");
         // With activation held back, Unity reports progress only up to 0.9 and then waits; Update
         // releases the load once the shown value reaches 100.
         asyncOperation.allowSceneActivation = false;
@@ -69,6 +68,8 @@ public class SceneLoader : MonoBehaviour
         else
         {
             toProgess = 100;
+            LoadSlider.value = nowProgress / 100f;
+            LoadText.text = "加载进度:" + LoadSlider.value * 100f + "%";
         }
     }
 }

@@ -38,6 +38,7 @@ public class initialGainPanel : MonoBehaviour
                 {
                     GetComponent<Text>().text = "X 1";
                 }
+                else
                 switch (chapter)
                 {
                     case 1:
@@ -80,6 +81,7 @@ public class initialGainPanel : MonoBehaviour
                 {
                     GetComponent<Text>().text = "X 1"; 
                 }
+                else
                 switch (chapter)
                 {
                     case 1:

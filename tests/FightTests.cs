@@ -163,7 +163,7 @@ public class FightTests : HostTest
     }
 
     // J11: waves hurt 80 and 120 with the hurt sound; the mirror stops them for 3 s for 40 MP; curing
-    // heals for 40 MP; MP refills; at 0 HP the lose music plays and the lose panel opens.
+    // heals for 40 MP; MP refills; at 0 HP the lose music plays and the lose panel opens, once.
     [Fact]
     public void WavesHurtMirrorBlocksCureHealsAndDeathLoses()
     {
@@ -197,6 +197,8 @@ public class FightTests : HostTest
         Assert.False(Find("GameSet/LosePanel").activeSelf);
         Run("frames 50");
         Assert.True(Find("GameSet/LosePanel").activeSelf);
+        Run("click ActiveButton ActiveButton.CloseSet GameSet/LosePanel", "frames 60");
+        Assert.False(Find("GameSet/LosePanel").activeSelf);
     }
 
     // J12: reaching the win place grants crystals, saves the chapter, crystals and items, and opens the
@@ -217,20 +219,21 @@ public class FightTests : HostTest
         Assert.Equal((1, 5 + win.getCristalNumberA(), win.getCristalNumberB(), win.getCristalNumberC()),
             (info.chapter1, info.A_cristalNumber, info.B_cristalNumber, info.C_cristalNumber));
         Assert.True(Find("GameSet/WinPanel").activeSelf);
-        Assert.Equal(new[] { "Jade的鸟蛋", "X " + win.getCristalNumberA(), "X " + win.getCristalNumberB(), "X " + win.getCristalNumberC(), "惊雷法杖" },
-            new[] { "Egg", "Crystal1", "Crystal2", "Crystal3", "Weapon" }.Select(n => Get<Text>("GameSet/WinPanel/" + n).text));
+        Assert.Equal(new[] { "Jade的鸟蛋", "X 1", "X " + win.getCristalNumberA(), "X " + win.getCristalNumberB(), "X " + win.getCristalNumberC(), "惊雷法杖", "X 1" },
+            new[] { "Egg", "EggNum", "Crystal1", "Crystal2", "Crystal3", "Weapon", "WeaponNum" }.Select(n => Get<Text>("GameSet/WinPanel/" + n).text));
     }
 
-    // The merge in autoSave: outside a win nothing of the fight is added and special points count once;
-    // a win adds the crystals won to those saved and marks only its own chapter.
+    // The merge in autoSave: outside a win nothing of the fight is added, special points count once and the
+    // upgrade levels are kept; a win adds the crystals won to those saved and marks only its own chapter.
     [Fact]
     public void AutoSaveMergesTheWinIntoTheSave()
     {
-        Save(p => { p.chapter1 = 1; p.A_cristalNumber = 5; p.B_cristalNumber = 2; });
+        Save(p => { p.chapter1 = 1; p.A_cristalNumber = 5; p.B_cristalNumber = 2; p.HPLevel = 2; p.atkLevel = 3; p.cureLevel = 4; });
         Run("load Fight3", "frames 1", "click GameSet DialogueData.addSpecialPoints", "click GameSet GameDataManager.pressSaveButton",
             "click GameSet GameDataManager.pressSaveButton");
         var info = ReadSave();
         Assert.Equal((1, 0, 5, 2, 1), (info.chapter1, info.chapter3, info.A_cristalNumber, info.B_cristalNumber, info.specialPoints));
+        Assert.Equal((2, 3, 4), (info.HPLevel, info.atkLevel, info.cureLevel));
 
         Run("click GameSet GameSet.EnterWin 0", "frames 2");
         Assert.True(Get<GameSet>("GameSet").getisWin());
@@ -269,7 +272,7 @@ public class FightTests : HostTest
     }
 
     // Damage by the tag of what hits: fire 50, ice 40, thunder 60; areas 200, 180 and 200 on entering and
-    // more each second inside; an enemy at 0 HP dies.
+    // more each second inside; an enemy at 0 HP dies, on entering or inside.
     [Fact]
     public void EnemiesLoseHPByTheTagOfWhatHitsThem()
     {
@@ -292,6 +295,12 @@ public class FightTests : HostTest
         Spawn(attack.AOEPrefab[0], 100, 200);
         Run("frames 8");
         Assert.True(last == null);
+
+        var inside = Spawn(Enemy[0], 100, 220).GetComponent<EnemyHealth>();
+        inside.HP = 230;
+        Spawn(attack.AOEPrefab[0], 100, 220);
+        Run("frames 60");
+        Assert.True(inside == null);
     }
 
     // Enemies turn to the player's side and shoot toward it when it is in line; the sword turns with Caroline.

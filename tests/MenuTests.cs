@@ -25,7 +25,8 @@ public class MenuTests : HostTest
         Assert.True(FramesUntil("Map", 400));
     }
 
-    // J2: the label reads "加载中……", then "加载进度:N%" as the bar climbs; the Map opens once it reaches 100.
+    // J2: the label reads "加载中……", then "加载进度:N%" as the bar climbs to 100; then the Map opens, and
+    // the loading scene is not loaded again.
     [Fact]
     public void LoadingScreenShowsProgressThenOpensTheMap()
     {
@@ -37,7 +38,10 @@ public class MenuTests : HostTest
         var percents = shown.Select(t => float.Parse(Regex.Match(t, @"^加载进度:([\d.]+)%$").Groups[1].Value)).ToList();
         Assert.True(percents.Count > 10 && percents.Zip(percents.Skip(1)).All(p => p.Second >= p.First) && percents.Last() > percents.First());
         Assert.Equal(percents.Last() / 100f, Get<Slider>("SceneLoader/LoadSlider").value, 3f);
-        Assert.True(FramesUntil("Map", 400));
+
+        for (int i = 0; i < 100 && Get<Slider>("SceneLoader/LoadSlider").value < 1; i++) Engine.Frame();
+        Assert.Equal("加载进度:100%", Get<Text>("SceneLoader/LoadText").text);
+        Assert.Equal("scene Map", Log(() => FramesUntil("Map", 400)).Trim());
     }
 
     // J3: chapter 1 is open; each chapter N done unlocks button N and shows crown N-1; chapter 8 only its crown.
