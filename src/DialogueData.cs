@@ -15,9 +15,9 @@ public class DialogueData : MonoBehaviour
     }
 
     /*设置变量************************************************/
-    public void setQuinnEgg(bool QueinnEgg)
+    public void setQuinnEgg(bool QuinnEgg)
     {
-        this.QuinnEgg = QueinnEgg;
+        this.QuinnEgg = QuinnEgg;
     }
     public void setMagicContractSplit(int magicContractSplit)
     {
@@ -57,7 +57,7 @@ public class DialogueData : MonoBehaviour
     {
         return magicContractSplit;
     }
-    public bool getMagicCotract()
+    public bool getMagicContract()
     {
         return magicContract;
     }

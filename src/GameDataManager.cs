@@ -100,7 +100,7 @@ public class GameDataManager : MonoBehaviour
 
         bool mc = playerInformation.magicContract;
         if (mc == false)
-            mc = GameObject.Find("GameSet").GetComponent<DialogueData>().getMagicCotract();
+            mc = GameObject.Find("GameSet").GetComponent<DialogueData>().getMagicContract();
 
         bool ch = playerInformation.carolinHelp;
         if (ch == false)

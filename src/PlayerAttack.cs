@@ -402,7 +402,7 @@ public class PlayerAttack : MonoBehaviour
     //所有非范围攻击的方法
     public void setAttackTrigger()
     {
-        weaponFlag = GameObject.Find("Player").GetComponent<PlayerWeapon>().comfirmWeapon();
+        weaponFlag = GameObject.Find("Player").GetComponent<PlayerWeapon>().confirmWeapon();
 
         switch (weaponFlag)
         {
@@ -477,7 +477,7 @@ public class PlayerAttack : MonoBehaviour
     //触发范围攻击动画播放
     public void setAOETrigger()
     {
-        weaponFlag = GameObject.Find("Player").GetComponent<PlayerWeapon>().comfirmWeapon();
+        weaponFlag = GameObject.Find("Player").GetComponent<PlayerWeapon>().confirmWeapon();
 
         switch (weaponFlag)
         {

@@ -217,7 +217,7 @@ public class PlayerHealth : MonoBehaviour
     }
 
     public void chooesWeaponOfCureData(){
-        switch(GetComponent<PlayerWeapon>().comfirmWeapon()){
+        switch(GetComponent<PlayerWeapon>().confirmWeapon()){
             case 0:
             cureData=fireCure*Mathf.Pow(fireCurDevelop,playerInformation.fireWeapon-1);
             break;
@@ -231,7 +231,7 @@ public class PlayerHealth : MonoBehaviour
     }
 
     public void chooesWeaponOfDefenceData(){
-        switch(GetComponent<PlayerWeapon>().comfirmWeapon()){
+        switch(GetComponent<PlayerWeapon>().confirmWeapon()){
             case 0:
             defData=fireDef*Mathf.Pow(fireDefDevelop,playerInformation.fireWeapon-1);
             break;

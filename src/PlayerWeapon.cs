@@ -61,7 +61,7 @@ public class PlayerWeapon : MonoBehaviour {
         attack.sprite = attackImage[2];
     }
 
-    public int comfirmWeapon()
+    public int confirmWeapon()
     {
         return weaponFlag;
     }

@@ -143,7 +143,7 @@ public class FightTests : HostTest
             Assert.Equal((staff, icon, 1, sound), (Get<Image>("HUD/WeaponIcon").sprite.name, Get<Image>("HUD/AttackIcon").sprite.name, Count(bullet), Get<AudioSource>("GameSet/Effect").clip.name));
         }
         Run("click Player PlayerWeapon.ChangeWeapon");
-        Assert.Equal(("火焰法杖", 0), (Get<Image>("HUD/WeaponIcon").sprite.name, Get<PlayerWeapon>("Player").comfirmWeapon()));
+        Assert.Equal(("火焰法杖", 0), (Get<Image>("HUD/WeaponIcon").sprite.name, Get<PlayerWeapon>("Player").confirmWeapon()));
 
         Run("frames 300", "click Player PlayerAttack.setAOETrigger", "frames 1");
         Assert.Equal((1, "power1"), (Count("fire_AOEBullet(Clone)"), Get<AudioSource>("GameSet/Effect").clip.name));
