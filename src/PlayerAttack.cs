@@ -496,28 +496,28 @@ public class PlayerAttack : MonoBehaviour
         }
     }
 
-    public bool FlightFire()
+    public bool FireFlag()
     {
         return isFire;
     }
-    public bool FlightIce()
+    public bool IceFlag()
     {
         return isIce;
     }
-    public bool FlightThunder()
+    public bool ThunderFlag()
     {
         return isThunder;
     }
 
-    public bool FlightFireAOE()
+    public bool FireAOEFlag()
     {
         return isFireAOE;
     }
-    public bool FlightIceAOE()
+    public bool IceAOEFlag()
     {
         return isIceAOE;
     }
-    public bool FlightThunderAOE()
+    public bool ThunderAOEFlag()
     {
         return isThunderAOE;
     }

@@ -50,12 +50,12 @@ public class PlayerMovement : MonoBehaviour {
             }
             // 当玩家受伤与发动技能时不可移动
             else if (GameObject.Find("Player").GetComponent<PlayerHealth>().HurtFlag()||
-                GameObject.Find("Player").GetComponent<PlayerAttack>().FlightFire()||
-                GameObject.Find("Player").GetComponent<PlayerAttack>().FlightFireAOE()||
-                GameObject.Find("Player").GetComponent<PlayerAttack>().FlightIce()||
-                GameObject.Find("Player").GetComponent<PlayerAttack>().FlightIceAOE()||
-                GameObject.Find("Player").GetComponent<PlayerAttack>().FlightThunder()||
-                GameObject.Find("Player").GetComponent<PlayerAttack>().FlightThunderAOE()){
+                GameObject.Find("Player").GetComponent<PlayerAttack>().FireFlag()||
+                GameObject.Find("Player").GetComponent<PlayerAttack>().FireAOEFlag()||
+                GameObject.Find("Player").GetComponent<PlayerAttack>().IceFlag()||
+                GameObject.Find("Player").GetComponent<PlayerAttack>().IceAOEFlag()||
+                GameObject.Find("Player").GetComponent<PlayerAttack>().ThunderFlag()||
+                GameObject.Find("Player").GetComponent<PlayerAttack>().ThunderAOEFlag()){
                 isWalking = false;
             }
             //正常情况
