@@ -24,12 +24,12 @@ public class DataInterface : MonoBehaviour
             Debug.Log("碎片不足！！！");
     }
 
-    public void updateTime(ref int weaponType, ref int crstalHave, int cristalNeeded)
+    public void updateWeapon(ref int weaponLevel, ref int cristalHave, int cristalNeeded)
     {
-        if (crstalHave - cristalNeeded >= 0)
+        if (cristalHave - cristalNeeded >= 0)
         {
-            crstalHave -= cristalNeeded;
-            weaponType += 1;
+            cristalHave -= cristalNeeded;
+            weaponLevel += 1;
             GameObject.Find("GameSet").GetComponent<GameDataManager>().autoSave();
         }
         else
