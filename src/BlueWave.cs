@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class BlueWave : MonoBehaviour
 {
-    private Animator birdWave;
+    private Animator blueWave;
     private bool touchFlag = false;
     // Start is called before the first frame update
     void Start()
     {
-        birdWave = GetComponent<Animator>();
+        blueWave = GetComponent<Animator>();
         Destroy(this.gameObject, 3f);
     }
 

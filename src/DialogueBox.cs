@@ -5,7 +5,7 @@ public class DialogueBox : StoryTools
 {
 
     Dialogue dialogue;
-    DialogueContainer GetContainer;
+    DialogueContainer container;
     int dialogue_index;
     int currentID;
     int fightid;
@@ -31,23 +31,23 @@ public class DialogueBox : StoryTools
 
     public void LoadStory(int chapterID)
     {
-        foreach (Dialogue dialogue in GetContainer.dialogues)
+        foreach (Dialogue dialogue in container.dialogues)
         {
             if (dialogue.ID == chapterID)
             {
-                LoadName(dialogue);
+                SetDialogue(dialogue);
             }
         }
     }
 
-    private void LoadName(Dialogue chapter)
+    private void SetDialogue(Dialogue chapter)
     {
         dialogue = chapter;
     }
 
     void Start()
     {
-        GetContainer = DialogueContainer.Load(storyfile);
+        container = DialogueContainer.Load(storyfile);
         NameA.text = string.Empty;
         DialogueText.text = string.Empty;
         if (nextStory > 0)

@@ -10,15 +10,15 @@ public class EnemyPlace : MonoBehaviour
     public Transform[] enemyPlace;
 
     private float clock = 0f;
-    private static bool enmeyFlag = false;
+    private static bool enemyFlag = false;
     public int nextQueue = 1;
     void FixedUpdate()
     {
         clock += 1f * Time.deltaTime;
         if(clock > 1f)
         {
-            Appearenemy(enmeyFlag);
-            enmeyFlag = false;
+            Appearenemy(enemyFlag);
+            enemyFlag = false;
             clock = 0f;
         }
     }
@@ -28,8 +28,8 @@ public class EnemyPlace : MonoBehaviour
         if(other.gameObject.tag == "Player")
         {
             Transform childTransform = other.gameObject.transform;
-            enmeyFlag = true;
-            GameObject.FindWithTag("MainCamera").GetComponent<Camerafollow>().setIsMove(enmeyFlag);
+            enemyFlag = true;
+            GameObject.FindWithTag("MainCamera").GetComponent<Camerafollow>().setIsMove(enemyFlag);
         }
     }
 
@@ -128,7 +128,7 @@ public class EnemyPlace : MonoBehaviour
                 Destroy(GameObject.Find("confirmPlayerPositon3"),0.01f);
             }
         }
-        else if(enmeyFlag && generatePlace.getNumber() == 4)
+        else if(enemyFlag && generatePlace.getNumber() == 4)
         {
             Rigidbody2D enemy1 = Instantiate(enemy[3],enemyPlace[12].transform.position,transform.rotation);
             enemy[3].GetComponent<Rigidbody2D>().AddForce(Vector2.right * -40);

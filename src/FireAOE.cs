@@ -12,7 +12,7 @@ public class FireAOE : MonoBehaviour
     private int FireAOEStage = 0;
     private float fireAOEAnimStopTime;//0是闲置，1是开始产生动画，2是循环动画，3是消失
     //生成子弹数组
-    Rigidbody2D[] transPrefab;
+    Rigidbody2D[] fireBalls;
 
     // Start is called before the first frame update
     void Start()
@@ -44,10 +44,10 @@ public class FireAOE : MonoBehaviour
         else if (FireAOEStage == 3)
         {
             //执行停止函数
-            Rigidbody2D prefab1 = transPrefab[0];
-            Rigidbody2D prefab2 = transPrefab[1];
-            Rigidbody2D prefab3 = transPrefab[2];
-            Rigidbody2D prefab4 = transPrefab[3];
+            Rigidbody2D prefab1 = fireBalls[0];
+            Rigidbody2D prefab2 = fireBalls[1];
+            Rigidbody2D prefab3 = fireBalls[2];
+            Rigidbody2D prefab4 = fireBalls[3];
 
             fireAOEStop(prefab1, prefab2, prefab3, prefab4);
             FireAOEStage = 0;
@@ -55,12 +55,12 @@ public class FireAOE : MonoBehaviour
     }
     private void fireAOE()
     {
-        transPrefab = dataTransform();
+        fireBalls = instantiateFireBalls();
 
-        Rigidbody2D b = transPrefab[0];
-        Rigidbody2D c = transPrefab[1];
-        Rigidbody2D d = transPrefab[2];
-        Rigidbody2D a = transPrefab[3];
+        Rigidbody2D b = fireBalls[0];
+        Rigidbody2D c = fireBalls[1];
+        Rigidbody2D d = fireBalls[2];
+        Rigidbody2D a = fireBalls[3];
 
         //动画和选择子弹的方向同时进行
         if (GameObject.Find("Player").GetComponent<PlayerMovement>().getPlayerFaceTo())
@@ -108,7 +108,7 @@ public class FireAOE : MonoBehaviour
         
     }
 
-    private Rigidbody2D[] dataTransform()
+    private Rigidbody2D[] instantiateFireBalls()
     {
         Rigidbody2D clone1;
         clone1 = Instantiate(fireAOEBall, fireTransform.position, fireTransform.rotation);
@@ -122,9 +122,9 @@ public class FireAOE : MonoBehaviour
         Rigidbody2D clone4;
         clone4 = Instantiate(fireAOEBall, fireTransform.position, fireTransform.rotation);
 
-        Rigidbody2D[] fireAOET = { clone1, clone2, clone3, clone4 };
+        Rigidbody2D[] clones = { clone1, clone2, clone3, clone4 };
 
-        return fireAOET;
+        return clones;
     }
     //hp=0改变动画状态
     public void setFireAOEStage()

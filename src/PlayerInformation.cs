@@ -106,13 +106,13 @@ public class PlayerInformation
     }
 
     //重载的构造函数
-    public PlayerInformation(bool jegg, bool qeeg, bool dade, bool mome, bool cC, int mContractS, bool mContract, bool cHelp, int A, int B, int C, int D, int HPL, int atkL, int cureL, int fireweapon, int iceweapon, int lightweapon, int c1, int c2, int c3, int c4, int c5, int c6, int c7, int c8, int spoint)
+    public PlayerInformation(bool jegg, bool qegg, bool dade, bool mome, bool cC, int mContractS, bool mContract, bool cHelp, int A, int B, int C, int D, int HPL, int atkL, int cureL, int fireweapon, int iceweapon, int lightweapon, int c1, int c2, int c3, int c4, int c5, int c6, int c7, int c8, int spoint)
     {
         // The argument order differs from the field order: HPL, atkL and cureL come before the
         // three weapon levels, so positional arguments in the wrong order silently land in the
         // wrong fields.
         this.jadeEgg = jegg;
-        this.QuinnEgg = qeeg;
+        this.QuinnEgg = qegg;
         this.dadEgg = dade;
         this.momEgg = mome;
         this.colorfulCristal = cC;
@@ -141,13 +141,13 @@ public class PlayerInformation
     }
 
     //重载的更新函数
-    public void updatePlayerInformation(bool jegg, bool qeeg, bool dade, bool mome, bool cC, int mContractS, bool mContract, bool cHelp, int A, int B, int C, int D, int HPL, int atkL, int cureL, int fireweapon, int iceweapon, int lightweapon, int c1, int c2, int c3, int c4, int c5, int c6, int c7, int c8, int spoint)
+    public void updatePlayerInformation(bool jegg, bool qegg, bool dade, bool mome, bool cC, int mContractS, bool mContract, bool cHelp, int A, int B, int C, int D, int HPL, int atkL, int cureL, int fireweapon, int iceweapon, int lightweapon, int c1, int c2, int c3, int c4, int c5, int c6, int c7, int c8, int spoint)
     {
         // Overwrites every field, with the same argument order as the full constructor. There is
         // no partial update, so callers must pass the current value of any field they do not mean
         // to change.
         this.jadeEgg = jegg;
-        this.QuinnEgg = qeeg;
+        this.QuinnEgg = qegg;
         this.dadEgg = dade;
         this.momEgg = mome;
         this.colorfulCristal = cC;

@@ -12,7 +12,7 @@ public class SceneLoader : MonoBehaviour
 {
     private AsyncOperation asyncOperation;
     private int nowProgress;
-    private int toProgess;
+    private int toProgress;
     public Text LoadText;
     public Slider LoadSlider;
 
@@ -47,7 +47,7 @@ public class SceneLoader : MonoBehaviour
 
     private void LoadValue()
     {
-        if (nowProgress < toProgess)//AsyncOperation.progress：只有我们在使用AsyncOperation异步加载场景时才会用到，用来获取加载进度。
+        if (nowProgress < toProgress)//AsyncOperation.progress：只有我们在使用AsyncOperation异步加载场景时才会用到，用来获取加载进度。
         {
             ++nowProgress;
         }
@@ -57,7 +57,7 @@ public class SceneLoader : MonoBehaviour
         // point per frame.
         if (asyncOperation.progress < 0.9f && asyncOperation.progress > 0.1f)
         {
-            toProgess = (int)(asyncOperation.progress * 100);
+            toProgress = (int)(asyncOperation.progress * 100);
             LoadSlider.value = nowProgress / 100f;
             LoadText.text = "加载进度:" + LoadSlider.value * 100f + "%";
         }
@@ -67,7 +67,7 @@ public class SceneLoader : MonoBehaviour
         }
         else
         {
-            toProgess = 100;
+            toProgress = 100;
             LoadSlider.value = nowProgress / 100f;
             LoadText.text = "加载进度:" + LoadSlider.value * 100f + "%";
         }
