@@ -69,7 +69,7 @@ public class Camerafollow : MonoBehaviour {
     private void canIGo()
     {
         bool judgeFlag;
-        judgeFlag = (bool)GameObject.FindGameObjectWithTag("Enemy");
+        judgeFlag = GameObject.FindGameObjectWithTag("Enemy");
         if (judgeFlag == false)
         {
             isStop = judgeFlag;

@@ -17,8 +17,7 @@ public class EnemyAttack : MonoBehaviour
     {
         birdAnimator = GetComponent<Animator>();
 
-        GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
-        targetTransform = gameObject.transform;
+        targetTransform = GameObject.FindGameObjectWithTag("Player").transform;
     }
 
     void FixedUpdate()
@@ -61,12 +60,12 @@ public class EnemyAttack : MonoBehaviour
         if(moveRight)
         {
             Rigidbody2D waveBullet = Instantiate(birdWave,birdFirePosition.transform.position,transform.rotation);
-            waveBullet.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 120);
+            waveBullet.AddForce(Vector2.right * 120);
         }
         else
         {
             Rigidbody2D waveBullet = Instantiate(birdWave,birdFirePosition.transform.position,transform.rotation);
-            waveBullet.GetComponent<Rigidbody2D>().AddForce(Vector2.left * 120);
+            waveBullet.AddForce(Vector2.left * 120);
         }
     }
 }

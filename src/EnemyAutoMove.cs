@@ -20,8 +20,7 @@ public class EnemyAutoMove : MonoBehaviour
     void Start()
     {
         birdAnimator = GetComponent<Animator>();
-        GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
-        targetTransform = gameObject.transform;
+        targetTransform = GameObject.FindGameObjectWithTag("Player").transform;
     }
 
     void FixedUpdate()

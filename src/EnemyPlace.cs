@@ -27,7 +27,6 @@ public class EnemyPlace : MonoBehaviour
     {
         if(other.gameObject.tag == "Player")
         {
-            Transform childTransform = other.gameObject.transform;
             enemyFlag = true;
             GameObject.FindWithTag("MainCamera").GetComponent<Camerafollow>().setIsMove(enemyFlag);
         }

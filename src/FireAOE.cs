@@ -44,12 +44,7 @@ public class FireAOE : MonoBehaviour
         else if (FireAOEStage == 3)
         {
             //执行停止函数
-            Rigidbody2D prefab1 = fireBalls[0];
-            Rigidbody2D prefab2 = fireBalls[1];
-            Rigidbody2D prefab3 = fireBalls[2];
-            Rigidbody2D prefab4 = fireBalls[3];
-
-            fireAOEStop(prefab1, prefab2, prefab3, prefab4);
+            fireAOEStop(fireBalls[0], fireBalls[1], fireBalls[2], fireBalls[3]);
             FireAOEStage = 0;
         }
     }
@@ -57,41 +52,36 @@ public class FireAOE : MonoBehaviour
     {
         fireBalls = instantiateFireBalls();
 
-        Rigidbody2D b = fireBalls[0];
-        Rigidbody2D c = fireBalls[1];
-        Rigidbody2D d = fireBalls[2];
-        Rigidbody2D a = fireBalls[3];
-
         //动画和选择子弹的方向同时进行
         if (GameObject.Find("Player").GetComponent<PlayerMovement>().getPlayerFaceTo())
         {
-            b.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 129);
+            fireBalls[0].AddForce(Vector2.down * 129);
             //生成4个子弹，产生球形范围
 
-            c.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 120);
-            c.GetComponent<Rigidbody2D>().AddForce(Vector2.left * 40);
+            fireBalls[1].AddForce(Vector2.down * 120);
+            fireBalls[1].AddForce(Vector2.left * 40);
             //40
-            d.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 131);
-            d.GetComponent<Rigidbody2D>().AddForce(Vector2.left * 80);
+            fireBalls[2].AddForce(Vector2.down * 131);
+            fireBalls[2].AddForce(Vector2.left * 80);
             //80
 
-            a.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 123);
-            a.GetComponent<Rigidbody2D>().AddForce(Vector2.left * 120);
+            fireBalls[3].AddForce(Vector2.down * 123);
+            fireBalls[3].AddForce(Vector2.left * 120);
         }
         else
         {
-            b.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 129);
+            fireBalls[0].AddForce(Vector2.down * 129);
             //生成4个子弹，产生球形范围
 
-            c.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 120);
-            c.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 40);
+            fireBalls[1].AddForce(Vector2.down * 120);
+            fireBalls[1].AddForce(Vector2.right * 40);
             //40
-            d.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 131);
-            d.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 80);
+            fireBalls[2].AddForce(Vector2.down * 131);
+            fireBalls[2].AddForce(Vector2.right * 80);
             //80
 
-            a.GetComponent<Rigidbody2D>().AddForce(Vector2.down * 123);
-            a.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 120);
+            fireBalls[3].AddForce(Vector2.down * 123);
+            fireBalls[3].AddForce(Vector2.right * 120);
         }
 
     }

@@ -17,33 +17,22 @@ public class GameTools : MonoBehaviour
     }
     public float GetDistanceX(Transform targetTransform, Transform originTransform)
     {
-        float x;
-
         // The sign is origin minus target: origin x 2 and target x 5 give -3.
-        x = originTransform.localPosition.x - targetTransform.localPosition.x;
-
-        return x;
+        return originTransform.localPosition.x - targetTransform.localPosition.x;
     }
 
     public float GetDistanceY(Transform targetTransform, Transform originTransform)
     {
-        float y;
-
-        y = originTransform.localPosition.y - targetTransform.localPosition.y;
-
-        return y;
+        return originTransform.localPosition.y - targetTransform.localPosition.y;
     }
 
     public float GetDistance(Transform targetTransform, Transform originTransform)
     {
-        float distance;
         float x = GetDistanceX(targetTransform, originTransform);
         float y = GetDistanceY(targetTransform, originTransform);
 
         // The distance uses only the XY plane and ignores z, so offsets of 3 and 4 give 5.
-        distance = Mathf.Sqrt((x * x) + (y * y));
-
-        return distance;
+        return Mathf.Sqrt((x * x) + (y * y));
     }
 
     public bool GetDirection(Transform targetTransform, Transform originTransform)

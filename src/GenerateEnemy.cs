@@ -28,8 +28,6 @@ public class GenerateEnemy : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            Transform playerTransform = other.gameObject.transform; //获取player坐标
-
             generateFlag = true;
             GameObject.FindWithTag("MainCamera").GetComponent<Camerafollow>().setIsMove(generateFlag);
         }

@@ -345,11 +345,11 @@ public class PlayerAttack : MonoBehaviour
         //可以考虑用触发其进行颜色更改方法来更改颜色（但是不友好，其他两个方法只改变一次速度方向，速度方向更改为生成方向）
         if (GameObject.Find("Player").GetComponent<PlayerMovement>().getPlayerFaceTo())
         {
-            clone1.GetComponent<Rigidbody2D>().AddForce(Vector2.left * 150);
+            clone1.AddForce(Vector2.left * 150);
         }
         else
         {
-            clone1.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 150);
+            clone1.AddForce(Vector2.right * 150);
         }
         Debug.Log("火球-普攻");
     }
@@ -366,11 +366,11 @@ public class PlayerAttack : MonoBehaviour
 
         if (GameObject.Find("Player").GetComponent<PlayerMovement>().getPlayerFaceTo())
         {
-            clone1.GetComponent<Rigidbody2D>().AddForce(Vector2.left * 150);
+            clone1.AddForce(Vector2.left * 150);
         }
         else
         {
-            clone1.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 150);
+            clone1.AddForce(Vector2.right * 150);
         }
         Debug.Log("冰球-普攻");
 
@@ -388,11 +388,11 @@ public class PlayerAttack : MonoBehaviour
 
         if (GameObject.Find("Player").GetComponent<PlayerMovement>().getPlayerFaceTo())
         {
-            clone1.GetComponent<Rigidbody2D>().AddForce(Vector2.left * 150);
+            clone1.AddForce(Vector2.left * 150);
         }
         else
         {
-            clone1.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 150);
+            clone1.AddForce(Vector2.right * 150);
         }
         
         Debug.Log("雷电-普攻");
@@ -433,8 +433,7 @@ public class PlayerAttack : MonoBehaviour
         GameObject.Find("GameSet").GetComponent<AudioTools>().ChangePower(1);
    
         
-        Rigidbody2D clone1;
-        clone1 = Instantiate(AOEPrefab[0], BulletTransform[0].position, BulletTransform[0].rotation);
+        Instantiate(AOEPrefab[0], BulletTransform[0].position, BulletTransform[0].rotation);
 
         //销毁子弹，使用延时销毁，让子弹占用大约1秒之后开始爆炸也允许下一个子弹生成,述子弹从幻化到爆炸延时有3秒左右
         Destroy(GameObject.Find("fire_AOEBullet(Clone)"), 1);
@@ -451,8 +450,7 @@ public class PlayerAttack : MonoBehaviour
 
         GameObject.Find("GameSet").GetComponent<AudioTools>().ChangePower(3);
 
-        Rigidbody2D clone1;
-        clone1 = Instantiate(AOEPrefab[1], BulletTransform[1].position, BulletTransform[1].rotation);
+        Instantiate(AOEPrefab[1], BulletTransform[1].position, BulletTransform[1].rotation);
 
         //销毁子弹，使用延时销毁，让子弹占用大约1秒之后开始爆炸也允许下一个子弹生成
         Destroy(GameObject.Find("ice_AOEBullet(Clone)"), 3);
@@ -467,8 +465,7 @@ public class PlayerAttack : MonoBehaviour
         
         GameObject.Find("GameSet").GetComponent<AudioTools>().ChangePower(5);
 
-        Rigidbody2D clone1;
-        clone1 = Instantiate(AOEPrefab[2], BulletTransform[2].position, BulletTransform[2].rotation);
+        Instantiate(AOEPrefab[2], BulletTransform[2].position, BulletTransform[2].rotation);
 
         //销毁子弹，使用延时销毁，让子弹占用大约1秒之后开始爆炸也允许下一个子弹生成
         Destroy(GameObject.Find("thunder_AOEbullet(Clone)"), 1.8f);
