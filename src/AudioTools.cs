@@ -249,5 +249,5 @@ public class AudioTools : MonoBehaviour
         // returns false when that parameter is not exposed, and that result is ignored here.
         audioMixer.SetFloat("BKVolume", volume);
     }
+    #endregion
 }
-#endregion

@@ -14,7 +14,7 @@ using UnityEngine;
 /// </summary>
 public class Dialogue
 {
-    [XmlAttributeAttribute("id")]
+    [XmlAttribute("id")]
     public int ID { get; set; }
 
     [XmlArray("sources"), XmlArrayItem("source")]
