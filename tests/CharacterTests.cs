@@ -4,7 +4,7 @@ using Xunit;
 
 public class CharacterTests : HostTest
 {
-    // J7: pages 0 to 6 from the character XML, seven texts and a portrait each; the arrows stop at the ends.
+    // Pages 0 to 6 from the character XML, seven texts and a portrait each; the arrows stop at the ends.
     [Fact]
     public void IntroPagesStepWithinBounds()
     {

@@ -29,7 +29,7 @@ public class FightTests : HostTest
         return spawned;
     }
 
-    // J10: a wave trigger stops the camera, closes that stage's walls and spawns the wave; enemies chase
+    // A wave trigger stops the camera, closes that stage's walls and spawns the wave; enemies chase
     // and die by bullets; a cleared wave reopens the walls with a warning; the last wave raises the boss
     // warning and fight music; with no enemy left the win circle and the victory music come.
     [Fact]
@@ -75,7 +75,7 @@ public class FightTests : HostTest
     static float MP => Get<Slider>("HUD/MP").value;
     static int Count(string name) => Engine.scene.Count(g => g.name == name && g.activeInHierarchy);
 
-    // J8: A/D and W/S move the player, facing flips, and the camera follows on x.
+    // A/D and W/S move the player, facing flips, and the camera follows on x.
     [Fact]
     public void KeysMoveThePlayerAndTheCameraFollows()
     {
@@ -120,7 +120,7 @@ public class FightTests : HostTest
         Assert.Equal(-1f, Find("Player").transform.localScale.x);
     }
 
-    // J9: the attack fires the weapon's bullet toward the facing side with a 0.8 s cooldown and its sound;
+    // The attack fires the weapon's bullet toward the facing side with a 0.8 s cooldown and its sound;
     // the weapon button cycles fire, ice and thunder; the skill casts the area attack for 40 MP with a
     // 10 s cooldown shown on its icon; the fire area control throws four balls.
     [Fact]
@@ -162,7 +162,7 @@ public class FightTests : HostTest
         Assert.Equal(0f, Get<Image>("HUD/SkillIcon").fillAmount);
     }
 
-    // J11: waves hurt 80 and 120 with the hurt sound; the mirror stops them for 3 s for 40 MP; curing
+    // Waves hurt 80 and 120 with the hurt sound; the mirror stops them for 3 s for 40 MP; curing
     // heals for 40 MP; MP refills; at 0 HP the lose music plays and the lose panel opens, once.
     [Fact]
     public void WavesHurtMirrorBlocksCureHealsAndDeathLoses()
@@ -201,7 +201,7 @@ public class FightTests : HostTest
         Assert.False(Find("GameSet/LosePanel").activeSelf);
     }
 
-    // J12: reaching the win place grants crystals, saves the chapter, crystals and items, and opens the
+    // Reaching the win place grants crystals, saves the chapter, crystals and items, and opens the
     // win panel after 1 s with the gain labels.
     [Fact]
     public void WinPlaceSavesTheChapterAndRewards()
@@ -245,7 +245,7 @@ public class FightTests : HostTest
             (info.chapter1, info.chapter2, info.chapter3, info.chapter4, info.A_cristalNumber, info.B_cristalNumber, info.specialPoints));
     }
 
-    // J13: pause panels stop the enemies and resume lets them go; result panels open; the cloud is pushed and removed.
+    // Pause panels stop the enemies and resume lets them go; result panels open; the cloud is pushed and removed.
     [Fact]
     public void PauseStopsEnemiesAndPanelsOpen()
     {

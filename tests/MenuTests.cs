@@ -9,7 +9,7 @@ using Xunit;
 
 public class MenuTests : HostTest
 {
-    // J1: new game writes the save, and the loading scene leads to the Map; continue reads it back unchanged.
+    // New game writes the save, and the loading scene leads to the Map; continue reads it back unchanged.
     [Fact]
     public void NewGameThenContinueReachTheMap()
     {
@@ -25,7 +25,7 @@ public class MenuTests : HostTest
         Assert.True(FramesUntil("Map", 400));
     }
 
-    // J2: the label reads "加载中……", then "加载进度:N%" as the bar climbs to 100; then the Map opens, and
+    // The label reads "加载中……", then "加载进度:N%" as the bar climbs to 100; then the Map opens, and
     // the loading scene is not loaded again.
     [Fact]
     public void LoadingScreenShowsProgressThenOpensTheMap()
@@ -44,7 +44,7 @@ public class MenuTests : HostTest
         Assert.Equal("scene Map", Log(() => FramesUntil("Map", 400)).Trim());
     }
 
-    // J3: chapter 1 is open; each chapter N done unlocks button N and shows crown N-1; chapter 8 only its crown.
+    // Chapter 1 is open; each chapter N done unlocks button N and shows crown N-1; chapter 8 only its crown.
     [Fact]
     public void MapUnlocksChaptersDoneInTheSave()
     {
@@ -56,7 +56,7 @@ public class MenuTests : HostTest
         Assert.Equal(new[] { true, true, false, false, false, false, false, true }, crowns);
     }
 
-    // J16: story track 0 loops from the start; the Change methods pick their clips; toggles flip in pairs; the volume goes to the mixer.
+    // Story track 0 loops from the start; the Change methods pick their clips; toggles flip in pairs; the volume goes to the mixer.
     [Fact]
     public void MusicAndSoundFollowTheControls()
     {
@@ -82,7 +82,7 @@ public class MenuTests : HostTest
         Assert.Contains("AudioMixer BKVolume=-20", Log(() => Run("click GameSet AudioTools.VolumeChange -20", "show GameSet")));
     }
 
-    // J17: the menu's panels open and close; ExitGame quits only while Escape went down; ActivePerson opens the Person screen and ReturnMap leaves it.
+    // The menu's panels open and close; ExitGame quits only while Escape went down; ActivePerson opens the Person screen and ReturnMap leaves it.
     [Fact]
     public void MenuPanelsExitAndPerson()
     {
@@ -105,7 +105,7 @@ public class MenuTests : HostTest
         Assert.True(Application.quitting);
     }
 
-    // J18: enabling the rig activates its controls and adds an EventSystem when the scene has none.
+    // Enabling the rig activates its controls and adds an EventSystem when the scene has none.
     [Fact]
     public void ControlRigShowsItsControlsAndAddsAnEventSystem()
     {
@@ -118,7 +118,7 @@ public class MenuTests : HostTest
         Assert.NotNull(Find("EventSystem").GetComponent<StandaloneInputModule>());
     }
 
-    // J19: a second GameManager destroys its own object; the first stays the instance.
+    // A second GameManager destroys its own object; the first stays the instance.
     [Fact]
     public void ASecondGameManagerDestroysItself()
     {

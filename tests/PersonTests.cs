@@ -15,7 +15,7 @@ public class PersonTests : HostTest
         Run("load Person", "click PersonTools PersonTools.ActivePanel " + page, "frames 2");
     }
 
-    // J14: four pages; labels from the save (crystals, ownership, costs, stats, medals, help badge);
+    // Four pages; labels from the save (crystals, ownership, costs, stats, medals, help badge);
     // the weapon and achievement arrows stay within bounds; the card appears with 4 pieces.
     [Fact]
     public void PersonScreenShowsTheSave()
@@ -49,7 +49,7 @@ public class PersonTests : HostTest
         Assert.True(Shown("人物介绍") && !Shown("成就"));
     }
 
-    // J15: updateFire spends crystals and updates its labels, updateIce and updateLight raise their
+    // updateFire spends crystals and updates its labels, updateIce and updateLight raise their
     // levels, combineMagicContract records the contract with 4 pieces; each is saved for the next read.
     [Fact]
     public void UpgradesAndTheContractAreSaved()

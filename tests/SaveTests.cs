@@ -6,7 +6,7 @@ using Xunit;
 
 public class SaveTests
 {
-    // J1: the save job through GameDataManager on a GameSet object, with a test data folder.
+    // The save job through GameDataManager on a GameSet object, with a test data folder.
     [Fact]
     public void NewGameIsWrittenThenReadBackUnchangedAndDeleted()
     {

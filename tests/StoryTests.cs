@@ -18,7 +18,7 @@ public class StoryTests : HostTest
     static string Line => Get<Text>("DialogueBox/DialoguePanel/Dialogue").text;
     static bool Open(string panel) => Find("DialogueBox/" + panel).activeSelf;
 
-    // J4: ActiveStory opens the story's panel, title and dialogue; Talking walks the lines with portraits;
+    // ActiveStory opens the story's panel, title and dialogue; Talking walks the lines with portraits;
     // after the last line the option panel opens; DialogueSkip jumps to the last line.
     [Fact]
     public void StoryIsReadLineByLineThenEnds()
@@ -48,7 +48,7 @@ public class StoryTests : HostTest
         Assert.True(Open("OptionPanel"));
     }
 
-    // J5: a choice story ends in the choice panel with its three strings and branches; item buttons
+    // A choice story ends in the choice panel with its three strings and branches; item buttons
     // record flags; the save button writes them and the load button logs them.
     [Fact]
     public void ChoicesBranchAndFlagsAreSaved()
@@ -73,7 +73,7 @@ public class StoryTests : HostTest
         Assert.Contains("独特值： 1", log);
     }
 
-    // J6: the chapter's fight opens by build index, a fight can be replayed, the Map comes back, and
+    // The chapter's fight opens by build index, a fight can be replayed, the Map comes back, and
     // NextChapter reaches the scene's DialogueBox and opens the next story on the reloaded Map.
     [Fact]
     public void ChapterNavigation()
