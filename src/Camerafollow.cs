@@ -37,10 +37,10 @@ public class Camerafollow : MonoBehaviour {
         }
         if (delayTime > 1.0f)
         {
-            canIGo();
+            resumeIfNoEnemy();
         }
-        letSheStop();
-        letSheGo();
+        closeStageWalls();
+        openStageWalls();
     }
 
     private void FollowTarget()
@@ -66,7 +66,7 @@ public class Camerafollow : MonoBehaviour {
         isStop = stopflag;
     }
 
-    private void canIGo()
+    private void resumeIfNoEnemy()
     {
         bool judgeFlag;
         judgeFlag = GameObject.FindGameObjectWithTag("Enemy");
@@ -78,7 +78,7 @@ public class Camerafollow : MonoBehaviour {
         }
     }
 
-    private void letSheStop ()
+    private void closeStageWalls()
     {
         if (isStop && destroyFlag == 0)
         {
@@ -126,7 +126,7 @@ public class Camerafollow : MonoBehaviour {
         }
     }
 
-    private void letSheGo()
+    private void openStageWalls()
     {
         if (isStop == false && destroyFlag == 1)
         {

@@ -284,14 +284,14 @@ public class GameDataManager : MonoBehaviour
         {
             //--------反序列化，返回值要强制转换--------
             string saveItemXmlString = xmlManager.loadXML(filePath);
-            PlayerInformation gmp = xmlManager.deserializeObject(saveItemXmlString, typeof(PlayerInformation)) as PlayerInformation;
+            PlayerInformation savedInformation = xmlManager.deserializeObject(saveItemXmlString, typeof(PlayerInformation)) as PlayerInformation;
 
-            if (gmp != null)
+            if (savedInformation != null)
             {
                 //-----如果有东西--则读取--
 
 
-                playerInformation = gmp;
+                playerInformation = savedInformation;
 
             }
             else

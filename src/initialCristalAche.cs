@@ -17,14 +17,14 @@ public class initialCristalAche : MonoBehaviour
         int a = playerInformation.A_cristalNumber;
         int b= playerInformation.B_cristalNumber;
         int c = playerInformation.C_cristalNumber;
-        int sp = a + b + c;
-        cristalAchievements(sp);
+        int cristalSum = a + b + c;
+        cristalAchievements(cristalSum);
     }
-    void cristalAchievements(int sp)
+    void cristalAchievements(int cristalSum)
     {
-        print(sp);
+        print(cristalSum);
         //1 - 4 第7个勋章出现
-        if (sp >= 1 && sp < 5)
+        if (cristalSum >= 1 && cristalSum < 5)
         {
             if (achieveFlag == 1)
             {
@@ -33,7 +33,7 @@ public class initialCristalAche : MonoBehaviour
 
         }
         //5 - 7 第7,8 个勋章出现
-        else if (sp >= 5 && sp < 8)
+        else if (cristalSum >= 5 && cristalSum < 8)
         {
             if (achieveFlag <= 2)
             {
@@ -41,7 +41,7 @@ public class initialCristalAche : MonoBehaviour
             }
         }
         //8+ 第7,8,9个勋章出现
-        else if (sp >= 8)
+        else if (cristalSum >= 8)
         {
             if (achieveFlag <= 3)
             {
