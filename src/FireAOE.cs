@@ -89,12 +89,12 @@ public class FireAOE : MonoBehaviour
 
 
 
-    private void fireAOEStop(Rigidbody2D aPrefab, Rigidbody2D bPrefab, Rigidbody2D cPrefab, Rigidbody2D dPrefab)
+    private void fireAOEStop(Rigidbody2D aBall, Rigidbody2D bBall, Rigidbody2D cBall, Rigidbody2D dBall)
     {
-        aPrefab.velocity = new Vector2(0, 0);
-        bPrefab.velocity = new Vector2(0, 0);
-        cPrefab.velocity = new Vector2(0, 0);
-        dPrefab.velocity = new Vector2(0, 0);
+        aBall.velocity = new Vector2(0, 0);
+        bBall.velocity = new Vector2(0, 0);
+        cBall.velocity = new Vector2(0, 0);
+        dBall.velocity = new Vector2(0, 0);
         
     }
 
